@@ -15,7 +15,7 @@ namespace EzDeploy
     {
         /// <summary>
         /// Checked before each package in InstallListedXaps, so a package already being installed
-        /// finishes first. Nothing in this class sets it back to false.
+        /// finishes first.
         /// </summary>
         public bool IsWillStop = false;
         RemoteApplication existingInstall;
@@ -167,7 +167,7 @@ namespace EzDeploy
                 else
                 {
                     StatusMessage = LocalizedStrings.str_operationstopped;
-                    IsWillStop = true;
+                    IsWillStop = false;
                     break;
                 }
             }
