@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.IO.Compression;
 using EzDeploy;
@@ -23,7 +24,14 @@ namespace Tests
             Directory.CreateDirectory(_phone);
             _device = new WindowsPhoneDevice(new Device(_phone));
             _xaps = new ListedXaps(_device);
-            _xaps.PropertyChanged += (sender, e) => _statuses.Add(_xaps.StatusMessage);
+            // Subscribes the way a binding does, through the collection's INotifyPropertyChanged.
+            ((INotifyPropertyChanged)_xaps).PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == "StatusMessage")
+                {
+                    _statuses.Add(_xaps.StatusMessage);
+                }
+            };
         }
 
         public void Dispose()

@@ -34,14 +34,15 @@ namespace EzDeploy
             }
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        public new event PropertyChangedEventHandler PropertyChanged
+        {
+            add { base.PropertyChanged += value; }
+            remove { base.PropertyChanged -= value; }
+        }
 
         private void NotifyPropertyChanged(String property)
         {
-            if (null != PropertyChanged)
-            {
-                this.PropertyChanged(this, new PropertyChangedEventArgs(property));
-            }
+            OnPropertyChanged(new PropertyChangedEventArgs(property));
         }
 
         private Microsoft.SmartDevice.Connectivity.Device _currentDevice;

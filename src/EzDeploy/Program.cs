@@ -17,7 +17,13 @@ namespace EzDeploy
             }
 
             ListedXaps xaps = new ListedXaps(new WindowsPhoneDevice(new Device(args[deviceArg])));
-            xaps.PropertyChanged += (sender, e) => Console.WriteLine(xaps.StatusMessage);
+            xaps.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == "StatusMessage")
+                {
+                    Console.WriteLine(xaps.StatusMessage);
+                }
+            };
             // Ctrl+C lets the package being installed finish, then the batch stops.
             Console.CancelKeyPress += (sender, e) =>
             {
