@@ -3,7 +3,7 @@ namespace Demo {
     public class DemoViewModel : System.ComponentModel.INotifyPropertyChanged {
         public DemoViewModel() {
             _restartEventTimer.Interval = System.TimeSpan.FromSeconds(1.5);
-            _restartEventTimer.Tick += (e, t) => {
+            _restartEventTimer.Tick += (sender, e) => {
                                            // Stop first, because a DispatcherTimer keeps ticking
                                            // every interval until stopped; this makes each
                                            // switch-on reset only once.
